@@ -147,6 +147,8 @@ public class HudController : MonoBehaviour {
 
     [RPC]
     void CreateKillMessage(int pid1, int pc1, int pid2, int pc2) {
+        Themes theme = GameObject.Find("Theme").GetComponent<Themes>();
+        killMessages.AddMessage(pid1, theme.GetPlayerColor(pc1), pid2, theme.GetPlayerColor(pc2));
     }
 
     public void OrderPlayerIcons() {
