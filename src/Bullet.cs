@@ -26,7 +26,8 @@ public class Bullet : MonoBehaviour {
 
 	void Kill(Player victim) {
 		GameInfo gameInfo = GameObject.Find("GameData").GetComponent<GameInfo>();
-		GameController gameController = GameObject.Find("Logic").GetComponent<GameController>();
+		GameObject logic = GameObject.Find("Logic");
+		GameController gameController = logic.GetComponent<GameController>();
 		PlayerInfo killer = gameInfo.GetPlayerInfo(shooter.playerId), dead = gameInfo.GetPlayerInfo(victim.playerId);
 		if (victim == shooter) {
 			dead.suicides++;
@@ -39,10 +40,10 @@ public class Bullet : MonoBehaviour {
 			}
 		}
 		dead.deaths++;
-		NetworkView logic = GameObject.Find("Logic").GetComponent<NetworkView>();
-		logic.RPC("UpdatePlayerScore", RPCMode.All, killer.playerId);
-		logic.RPC("UpdatePlayerScore", RPCMode.All, dead.playerId);
-		logic.RPC("CreateKillMessage", RPCMode.All, killer.playerId, killer.playerColor, dead.playerId, dead.playerColor);
+		NetworkView view = logic.GetComponent<NetworkView>();
+		view.RPC("UpdatePlayerScore", RPCMode.All, killer.playerId);
+		view.RPC("UpdatePlayerScore", RPCMode.All, dead.playerId);
+		view.RPC("CreateKillMessage", RPCMode.All, killer.playerId, killer.playerColor, dead.playerId, dead.playerColor);
 		victim.GetComponent<NetworkView>().RPC("PlayerDied", RPCMode.All);
 		Network.Destroy(gameObject);
 	}
