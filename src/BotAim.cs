@@ -59,7 +59,7 @@ public class BotAim : PlayerAim {
 		sync.SetAngle (angle);
 		
 		//pointer rotation
-		pointer.rotation = Quaternion.Lerp (pointer.rotation, Quaternion.AngleAxis (angle, Vector3.forward), Time.time * 0.01f);
+		pointer.rotation = Quaternion.Lerp (pointer.rotation, Quaternion.AngleAxis (angle, Vector3.forward), Time.deltaTime * 10f);
 
 		//if bot on aim
 		if (Physics2D.Raycast (transform.position, pointerDirection, dist, maskLayers).collider == null) {
