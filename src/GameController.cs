@@ -44,7 +44,7 @@ public class GameController : MonoBehaviour {
                 GetComponent<NetworkView>().RPC("SetRound", RPCMode.All, round);
                 break;
         }
-        GetComponent<NetworkView>().RPC("SetPlayersBullet", RPCMode.All, 3);
+        GetComponent<NetworkView>().RPC("SetPlayersBullet", RPCMode.All, numberBullets);
         StartCoroutine("RespawnBullet");
     }
 
