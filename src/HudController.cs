@@ -208,8 +208,8 @@ public class HudController : MonoBehaviour {
 
     IEnumerator ShowMenuButtons() {
         yield return new WaitForSeconds(5);
-        GameObject temp = (GameObject)MySuper.MySuperClass.Find("Buttons", typeof(GameObject));
-        temp.SetActive(true);
+        GameObject buttons = (GameObject)MySuper.MySuperClass.Find("Buttons", typeof(GameObject));
+        buttons.SetActive(true);
 
         eventsystem.enabled = true; //word disabled op het menu
     }
