@@ -70,18 +70,13 @@ public class BotAim : PlayerAim {
 	}
 
 	public float GetClosestEnemyInDistance(){
-		Vector3 pos;
-		
 		float dist = 10000;
-		pos = new Vector3 ();
 		
 		//find closest enemy
 		foreach (Player p in bot.enemies) {
 			float d = Vector3.Distance(transform.position, p.transform.position);
 			if(p.IsAlive() && dist > d ){
 				dist = d;
-				pos = Camera.main.WorldToScreenPoint(p.transform.position);
-				
 			}
 		}
 
