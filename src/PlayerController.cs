@@ -95,7 +95,7 @@ public class PlayerController : MonoBehaviour {
 		}
 	}
 
-	//did the local player win: its team is score, or it has the highest score
+	//did the local player win: its team won, or it has the highest score
 	public void SteamUpdateStats(bool team, int score) {
 		GameObject steam = GameObject.Find("Steam");
 		PlayerInfo local = GetInfo(GameObject.Find("GameData").GetComponent<GameInfo>().GetLocalPlayerId());
